@@ -240,9 +240,7 @@ namespace UnityEngine
             Call("Update");
             foreach (var c in coroutines.ToList())
             {
-                if (!c.owner.gameObject.activeInHierarchy || !scene.Contains(c.owner.gameObject))
-                    coroutines.Remove(c);
-                else if (now >= c.wake && !c.Step())
+                if (!c.owner.gameObject.activeInHierarchy || !scene.Contains(c.owner.gameObject) || (now >= c.wake && !c.Step()))
                     coroutines.Remove(c);
             }
             Call("LateUpdate");
@@ -283,7 +281,7 @@ namespace UnityEngine
         static void Call(MonoBehaviour b, string method, params object[] args)
         {
             var m = b.GetType().GetMethod(method, Flags);
-            if (m != null && b.gameObject.activeInHierarchy && scene.Contains(b.gameObject))
+            if (m != null && b.gameObject.activeInHierarchy)
                 m.Invoke(b, Flags, null, args, null);
         }
 
