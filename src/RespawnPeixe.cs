@@ -39,8 +39,8 @@ public class RespawnPeixe : MonoBehaviour
             // Names run peixe1, peixe2 and so on, because quant only grows.
             peixe.name = inicial + quant.ToString().Trim();
 
-            // The upper bound is exclusive, so sorteio is 1 to 5.
-            int sorteio = UnityEngine.Random.Range(1, 6);
+            // The upper bound is exclusive, so sorteio is 1 to 6.
+            int sorteio = UnityEngine.Random.Range(1, 7);
 
             float y = -3.5f;
 

@@ -219,9 +219,13 @@ public class colideVara : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Called by Tempo when time runs out; this shows the lose screen and freezes scaled time.
+    /// Called by Tempo when time runs out; unless the round was already won, this shows the lose
+    /// screen and freezes scaled time.
     /// </summary>
     public void feedback() {
+        if (statusDoJogo == "Ganhou") {
+            return;
+        }
         perdeu.SetActive(true);
         audioSource.PlayOneShot(audioClip[3]);
         Time.timeScale = 0;

@@ -20,6 +20,7 @@ public class varaBalanco : MonoBehaviour {
 	private bool pescando;
 	private int contPesc;
 	private int mult;
+	private Vector3 posicaoInicial;
 
 	ApertarBotao apertarBotao;
 	BarraVida barraVida;
@@ -86,6 +87,10 @@ public class varaBalanco : MonoBehaviour {
 			}
 
 			vara.transform.position += transform.up * mult * Time.deltaTime * velocidadeVara;
+			// A ida e a volta contam quadros, mas o passo depende do deltaTime: no fim o anzol volta ao ponto de saida
+			if (!pescando) {
+				vara.transform.position = posicaoInicial;
+			}
 		} else {
 			if (direita) {
 				i = i + pendulo;
@@ -116,6 +121,7 @@ public class varaBalanco : MonoBehaviour {
 			vara.GetComponent<colideVara> ().isPescando = pescando;
 			contPesc = 0;
 			mult = -1;
+			posicaoInicial = vara.transform.position;
 		}
 	}
 }

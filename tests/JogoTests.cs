@@ -104,6 +104,10 @@ public class JogoTests
         var angulo = Objeto("Vara").transform.localEulerAngles.z;
         Rodar("wait 0.1");
         Assert.NotEqual(angulo, Objeto("Vara").transform.localEulerAngles.z);
+        // Uma pausa no meio do lancamento nao tira o anzol do lugar de volta
+        Rodar("click Vara btnJogar", "wait 0.5", "click GameController changeState INVENTARIO", "wait 1",
+            "click GameController changeState GAMEPLAY", "wait 4");
+        Assert.True(Distancia(inicio, anzol.transform.position) < 0.001f);
     }
 
     [Fact]
@@ -136,14 +140,17 @@ public class JogoTests
         Host.Open("Scene01");
         Rodar("wait 0.1");
         var anzol = Achar<colideVara>("Anzol");
-        // A vitoria vem antes das derrotas e so acontece uma vez
+        // A vitoria vem antes das derrotas, mesmo a do tempo, e so acontece uma vez
         anzol.receberPontos = anzol.coletaMaxima;
         anzol.peixes = anzol.max;
         anzol.coletarItem = -1;
+        Achar<Tempo>("Tempo").tempo = 1;
         Rodar("wait 1");
+        Assert.Equal("0", Achar<Tempo>("Tempo").txt_Tempo.text);
         Assert.True(anzol.venceu.activeSelf);
         Assert.False(anzol.perdeu.activeSelf);
         Assert.Equal(new[] { "vitoria" }, Tocados("Anzol"));
+        Assert.Equal(1, Time.timeScale);
 
         Host.Open("Scene01");
         Rodar("wait 0.1");
@@ -198,7 +205,7 @@ public class JogoTests
             var posicao = peixe.transform.position;
             Assert.Equal(peixe.isEsquerda ? peixe.SpawnDireita : peixe.SpawnEsquerda, posicao.x);
             Assert.Equal(peixe.isEsquerda ? 1 : -1, peixe.transform.localScale.x);
-            Assert.Contains(posicao.y, peixe.isEsquerda ? new[] { -3.5f, -4.7f, -6 } : new[] { -3.5f, -4.7f });
+            Assert.Contains(posicao.y, new[] { -3.5f, -4.7f, -6 });
         }
         peixe.transform.position = new Vector3(peixe.LimiteEsquerda - 0.5f, -3.5f, 0);
         Rodar("wait 0.02");
