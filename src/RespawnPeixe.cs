@@ -29,7 +29,7 @@ public class RespawnPeixe : MonoBehaviour
 
         // Counts frames, not time; at 60 frames per second a fish appears about every 0.83
         // seconds.
-        if (contador >= (spawn))
+        if (contador >= spawn)
         {
             quant += 1;
             contador = 0;
@@ -37,7 +37,7 @@ public class RespawnPeixe : MonoBehaviour
             // Instancia o prefab do peixe
             peixe = (GameObject)Instantiate(Resources.Load("Fish"));
             // Names run peixe1, peixe2 and so on, because quant only grows.
-            peixe.name = inicial + quant.ToString().Trim();
+            peixe.name = inicial + quant.ToString();
 
             // The upper bound is exclusive, so sorteio is 1 to 6.
             int sorteio = UnityEngine.Random.Range(1, 7);

@@ -100,7 +100,6 @@ public class colideVara : MonoBehaviour {
 
         LineRenderer lineRenderer = GetComponent<LineRenderer>();
 
-        float t = Time.time;
         // Point 0 sits at objetoOrigem and every other point at the hook, so the line is straight
         // from rod to hook.
         for (int i = 0; i < lengthOfLineRenderer; i++)
