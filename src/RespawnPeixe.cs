@@ -1,11 +1,11 @@
 using UnityEngine;
 
 // COm esse script nos respawnamos um peixe para simular uma vida do jogo
+/// <summary>
+/// Spawns a named fish from Resources every 50 frames, at a random height and side.
+/// </summary>
 public class RespawnPeixe : MonoBehaviour
 {
-    /// <summary>
-    /// Spawns a named fish from Resources every 50 frames, at a random height and side.
-    /// </summary>
     public string inicial = "peixe";
     int contador = 0;
     int quant = 0;

@@ -4,10 +4,10 @@ using UnityEngine.SceneManagement;
 
 
 // Script que verifica a colisão do anzol com os materiais da cena
+/// <summary>
+/// Hook logic: scoring, win or lose checks, end screens and the fishing line drawing.
+/// </summary>
 public class colideVara : MonoBehaviour {
-    /// <summary>
-    /// Hook logic: scoring, win or lose checks, end screens and the fishing line drawing.
-    /// </summary>
     public bool isPescando;
     public Animator animacao;
 
